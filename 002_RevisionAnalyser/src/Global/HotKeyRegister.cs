@@ -1,0 +1,46 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+namespace RevisionAnalyser.Global
+{
+    /// <summary>
+    /// Registers system-wide hotkeys for a form; the form receives WM_HOTKEY with the id in WParam.
+    /// </summary>
+    public static class HotKeyRegister
+    {
+        public const int WM_HOTKEY = 0x0312;
+
+        private const uint MOD_ALT = 0x1;
+        private const uint MOD_CONTROL = 0x2;
+        private const uint MOD_SHIFT = 0x4;
+
+        [DllImport("user32.dll", SetLastError = true)]
+        private static extern bool RegisterHotKey(IntPtr hWnd, int id, uint fsModifiers, uint vk);
+
+        /// <summary>
+        /// Returns false when the key could not be registered: taken by another program, or, as
+        /// under Mono, no user32 entry point to register it with.
+        /// </summary>
+        public static bool RegisterHotKey(Form form, Keys key, int id)
+        {
+            uint modifiers = 0;
+            if ((key & Keys.Alt) == Keys.Alt) modifiers |= MOD_ALT;
+            if ((key & Keys.Control) == Keys.Control) modifiers |= MOD_CONTROL;
+            if ((key & Keys.Shift) == Keys.Shift) modifiers |= MOD_SHIFT;
+
+            try
+            {
+                return RegisterHotKey(form.Handle, id, modifiers, (uint)(key & Keys.KeyCode));
+            }
+            catch (EntryPointNotFoundException)
+            {
+                return false;
+            }
+            catch (DllNotFoundException)
+            {
+                return false;
+            }
+        }
+    }
+}

@@ -1,0 +1,81 @@
+using System.IO;
+using System.Windows.Forms;
+using System.Xml;
+
+namespace RevisionAnalyser.Projects
+{
+    /// <summary>
+    /// An open project. Its file is XML: a root element naming the project type, holding what the
+    /// subclass saves.
+    /// </summary>
+    public abstract class Project
+    {
+        public MainForm MainForm { get; private set; }
+        public string ProjectFile { get; private set; }
+        public string TypeName { get; private set; }
+
+        /// <summary>
+        /// Writes a new, empty project file of the given type.
+        /// </summary>
+        public static void CreateFile(string file, string typeName)
+        {
+            XmlDocument doc = new XmlDocument();
+            XmlElement root = doc.CreateElement("Project");
+            root.SetAttribute("Type", typeName);
+            doc.AppendChild(root);
+            doc.Save(file);
+        }
+
+        public void Load(MainForm mainForm, string file, XmlElement root)
+        {
+            MainForm = mainForm;
+            ProjectFile = file;
+            TypeName = root.GetAttribute("Type");
+            LoadSettings(root);
+        }
+
+        public void Save()
+        {
+            XmlDocument doc = new XmlDocument();
+            XmlElement root = doc.CreateElement("Project");
+            root.SetAttribute("Type", TypeName);
+            doc.AppendChild(root);
+            SaveSettings(root);
+            doc.Save(ProjectFile);
+        }
+
+        /// <summary>
+        /// The folder that holds the project file.
+        /// </summary>
+        public string GetProjectFolder()
+        {
+            return Path.GetDirectoryName(Path.GetFullPath(ProjectFile));
+        }
+
+        protected abstract void LoadSettings(XmlElement root);
+        protected abstract void SaveSettings(XmlElement root);
+
+        /// <summary>
+        /// Called once, when the project was just made with the New Project wizard.
+        /// </summary>
+        public virtual void FirstRun()
+        {
+        }
+
+        /// <summary>
+        /// Fills the Project menu of the main window.
+        /// </summary>
+        public abstract void InitMenu(ToolStripMenuItem menu);
+
+        /// <summary>
+        /// Called when the project is open and its menu is built.
+        /// </summary>
+        public virtual void Opened()
+        {
+        }
+
+        public virtual void Close()
+        {
+        }
+    }
+}
