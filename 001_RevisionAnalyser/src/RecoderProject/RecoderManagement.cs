@@ -3,13 +3,8 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using RevisionAnalyser.Global;
-using RevisionAnalyser.Config_Manager;
 using System.IO;
-using RevisionAnalyser.Manipulator;
-using RevisionAnalyser.Database;
 using System.Diagnostics;
-using RevisionAnalyser.Svn;
-using RevisionAnalyser.JavaLink;
 
 namespace RecoderProject
 {
