@@ -30,7 +30,7 @@ namespace RecoderProject
         {
             _process = new Process();
             // javaPath must end with a directory separator, since java.exe is appended directly.
-            _process.StartInfo.FileName = String.Format("\"{0}java.exe\"", javaPath);
+            _process.StartInfo.FileName = String.Format("{0}java.exe", javaPath);
             _process.StartInfo.RedirectStandardOutput = true;
             _process.StartInfo.RedirectStandardError = true;
             _process.StartInfo.UseShellExecute = false;
