@@ -21,9 +21,9 @@ namespace RevisionAnalyser
         public GlobalVariableForm(string description, string name, string value, bool nameReadOnly, bool upperCaseName)
         {
             this.uxDescriptionLabel = new Label { Location = new Point(12, 9), Size = new Size(360, 30), Text = description };
-            this.uxNameLabel = new Label { Location = new Point(12, 48), Size = new Size(50, 13), Text = "&Name:" };
+            this.uxNameLabel = new Label { Location = new Point(12, 48), AutoSize = true, Text = "&Name:" };
             this.uxNameField = new TextBox { Location = new Point(70, 45), Size = new Size(302, 20), Text = name, ReadOnly = nameReadOnly };
-            this.uxValueLabel = new Label { Location = new Point(12, 74), Size = new Size(50, 13), Text = "&Value:" };
+            this.uxValueLabel = new Label { Location = new Point(12, 74), AutoSize = true, Text = "&Value:" };
             this.uxValueField = new TextBox { Location = new Point(70, 71), Size = new Size(302, 20), Text = value };
             this.uxOKButton = new Button { Location = new Point(210, 104), Size = new Size(78, 25), Text = "&OK", DialogResult = DialogResult.OK };
             this.uxCancelButton = new Button { Location = new Point(294, 104), Size = new Size(78, 25), Text = "&Cancel", DialogResult = DialogResult.Cancel };

@@ -42,9 +42,9 @@ namespace RevisionAnalyser
             }
             this.uxTypesView.SelectedIndexChanged += this.uxTypesView_SelectedIndexChanged;
             this.uxDescriptionLabel = new Label { Location = new Point(12, 148), Size = new Size(460, 30) };
-            this.uxNameLabel = new Label { Location = new Point(12, 189), Size = new Size(60, 13), Text = "&Name:" };
+            this.uxNameLabel = new Label { Location = new Point(12, 189), AutoSize = true, Text = "&Name:" };
             this.uxNameField = new TextBox { Location = new Point(80, 186), Size = new Size(392, 20) };
-            this.uxLocationLabel = new Label { Location = new Point(12, 215), Size = new Size(60, 13), Text = "&Location:" };
+            this.uxLocationLabel = new Label { Location = new Point(12, 215), AutoSize = true, Text = "&Location:" };
             this.uxLocationField = new TextBox { Location = new Point(80, 212), Size = new Size(308, 20), Text = Constants.DEFAULT_PROJECTS_PATH };
             this.uxBrowseButton = new Button { Location = new Point(394, 210), Size = new Size(78, 25), Text = "&Browse..." };
             this.uxBrowseButton.Click += this.uxBrowseButton_Click;
