@@ -23,9 +23,13 @@ namespace SharpSvn
 
         public bool GetInfo(SvnTarget target, out SvnInfoEventArgs info)
         {
-            XmlDocument doc = RunXml("info", target.TargetName);
-            info = new SvnInfoEventArgs(ParseTime(doc.SelectSingleNode("/info/entry/commit/date").InnerText));
+            info = new SvnInfoEventArgs(GetCommitDate(target.TargetName));
             return true;
+        }
+
+        private DateTime GetCommitDate(params string[] arguments)
+        {
+            return ParseTime(RunXml("info", arguments).SelectSingleNode("/info/entry/commit/date").InnerText);
         }
 
         /// <summary>
@@ -57,6 +61,11 @@ namespace SharpSvn
                     author == null ? null : author.InnerText,
                     date == null ? DateTime.MinValue : ParseTime(date.InnerText),
                     message == null ? null : message.InnerText));
+            }
+            // svn log leaves out revision 0, which has no log message; SharpSvn gives it.
+            if (args.Ranges.Any(range => range.StartRevision.IsZero || range.EndRevision.IsZero) && !logItems.Any(item => item.Revision == 0))
+            {
+                logItems.Insert(0, new SvnLogEventArgs(0, null, GetCommitDate("-r", "0", target.AbsoluteUri), null));
             }
             return true;
         }

@@ -58,6 +58,11 @@ namespace SharpSvn
             _byDate = true;
         }
 
+        internal bool IsZero
+        {
+            get { return !_byDate && Revision == 0; }
+        }
+
         public static implicit operator SvnRevision(long value)
         {
             return new SvnRevision(value);
