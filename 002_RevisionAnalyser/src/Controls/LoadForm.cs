@@ -22,6 +22,17 @@ namespace RevisionAnalyser.Controls
             Controls.Add(new Label { Text = text, Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter });
         }
 
+        /// <summary>
+        /// Whether the form is on screen, so that its message loop runs and it can be closed.
+        /// </summary>
+        public bool IsShown { get; private set; }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            IsShown = true;
+        }
+
         public void KillMe(object sender, EventArgs e)
         {
             Close();

@@ -27,9 +27,9 @@ namespace RevisionAnalyser.Controls
         {
             if (_started)
             {
-                // The load form is created on the other thread, so this waits until it exists
+                // The load form is created on the other thread, so this waits until it is shown
                 // before closing it.
-                while (_load == null)
+                while (_load == null || !_load.IsShown)
                     Thread.Sleep(100);
                 // Invoke runs KillMe on the load form's own thread, which owns its message loop.
                 _load.Invoke(new EventHandler(_load.KillMe));
