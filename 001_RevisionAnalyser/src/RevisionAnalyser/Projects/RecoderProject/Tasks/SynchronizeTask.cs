@@ -17,7 +17,11 @@ namespace RevisionAnalyser.Projects.RecoderProject.Tasks
             {
                 GetRecoderAnalyser(_project).CreateSolidSXDatabase(
                     _project.GetDatasetPath(), _project.GetDatabasePath());
-                _tasksForm.UpdateSolidSX(_project.GetDatabasePath());
+                // With no revision analysed yet there is no dataset, and so no database to show.
+                if (System.IO.File.Exists(_project.GetDatabasePath()))
+                {
+                    _tasksForm.UpdateSolidSX(_project.GetDatabasePath());
+                }
                 _project.Save();
                 _project.MainForm.BeginInvoke(new MethodInvoker(_project.RevisionSet.OnUpdated));
                 AddLog("Synchronized the dataset", Global.Constants.COLOR_GREEN);
