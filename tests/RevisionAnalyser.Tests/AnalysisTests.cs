@@ -91,14 +91,14 @@ namespace RevisionAnalyser.Tests
                 Assert.Contains(log, row => row.Key == "Added SVN revision 3");
                 Assert.Contains("Added SVN revision 3", File.ReadAllText(html));
                 Assert.Equal(new long[] { 1, 2, 3 }, Revisions(main));
-                Assert.Equal(new[] { "Extra", "Helper", "Main", "app", "demo", "org", "util" }, MainProgramTests.Names(MainProgramTests.AllNodes(main)));
+                Assert.Equal(new[] { "Extra", "Helper", "Main", "app", "demo", "org", "util" }, Ui.Names(Ui.AllNodes(main)));
 
                 Ui.Click(Ui.Control<ToolStripMenuItem>(main, "uxFilterRevision1Menu"));
-                Assert.Equal(new[] { "Extra", "demo", "org", "util" }, MainProgramTests.Names(MainProgramTests.AllNodes(main)));
+                Assert.Equal(new[] { "Extra", "demo", "org", "util" }, Ui.Names(Ui.AllNodes(main)));
                 Ui.Click(Ui.Control<ToolStripMenuItem>(main, "uxNodeFilterClear"));
-                MainProgramTests.ClickSlider(Ui.Control<RevisionAnalyser.Controls.RevisionSlider>(main, "uxRevisionSlider"), new DateTime(2010, 4, 20));
+                Ui.ClickSlider(Ui.Control<RevisionAnalyser.Controls.RevisionSlider>(main, "uxRevisionSlider"), new DateTime(2010, 4, 20));
                 Assert.Equal(new[] { "Helper", "Main", "app", "demo", "org", "util" },
-                    MainProgramTests.Names(MainProgramTests.AllNodes(main).Where(node => node.BackColor != Color.Empty)));
+                    Ui.Names(Ui.AllNodes(main).Where(node => node.BackColor != Color.Empty)));
 
                 log = RunManage(main, manage =>
                 {
@@ -108,18 +108,18 @@ namespace RevisionAnalyser.Tests
                 });
                 Assert.Contains(log, row => row.Key == "Removed SVN revision 2");
                 Assert.Equal(new long[] { 1, 3 }, Revisions(main));
-                Assert.Equal(new[] { "Helper", "Main", "app", "demo", "org", "util" }, MainProgramTests.Names(MainProgramTests.AllNodes(main)));
+                Assert.Equal(new[] { "Helper", "Main", "app", "demo", "org", "util" }, Ui.Names(Ui.AllNodes(main)));
 
                 Ui.Click(Ui.Control<ToolStripMenuItem>(main, "uxCloseProjectMenu"));
                 Ui.Call(main, "OpenProject", file, false);
                 Assert.Equal(new long[] { 1, 3 }, Revisions(main));
-                Assert.Equal(new[] { "Helper", "Main", "app", "demo", "org", "util" }, MainProgramTests.Names(MainProgramTests.AllNodes(main)));
+                Assert.Equal(new[] { "Helper", "Main", "app", "demo", "org", "util" }, Ui.Names(Ui.AllNodes(main)));
                 main.Close();
             });
         }
 
         [Fact]
-        public void WithoutTheJarTheUnresolvedImportIsLoggedInRed()
+        public void AnImportResolvedNowhereIsLoggedInRedUntilItsLibraryFolderIsGiven()
         {
             Ui.Run(() =>
             {
@@ -130,6 +130,18 @@ namespace RevisionAnalyser.Tests
                 List<KeyValuePair<string, Color>> log = RunManage(main, manage => AddRevisions(manage, new DateTime(2010, 4, 1), new DateTime(2010, 4, 30)));
                 Assert.Contains(new KeyValuePair<string, Color>("Error 1: Cannot resolve the import com.lib.Tool in Main.java", Constants.COLOR_RED), log);
                 Assert.Empty(Revisions(main));
+
+                // The folder holding the jar, given in Project > JAR Libraries, resolves the import.
+                Ui.When("SettingsForm", settings =>
+                {
+                    Assert.Equal(1, Ui.Control<TabControl>(settings, "uxTabControl").TabCount);
+                    Ui.Call(settings, "AddLibraryLocations", (object)new[] { Path.GetDirectoryName(TestRepository.Jar) });
+                    Ui.Click(settings, "uxOKButton");
+                });
+                Ui.Click(Ui.Control<ToolStripMenuItem>(main, "uxProjectMenu").DropDownItems[3]);
+                log = RunManage(main, manage => AddRevisions(manage, new DateTime(2010, 4, 1), new DateTime(2010, 4, 30)));
+                Assert.DoesNotContain(log, row => row.Value == Constants.COLOR_RED);
+                Assert.Equal(new long[] { 3 }, Revisions(main));
                 main.Close();
             });
         }

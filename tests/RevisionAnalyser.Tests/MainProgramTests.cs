@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Mono.Data.Sqlite;
 using RevisionAnalyser.Controls;
@@ -163,28 +162,9 @@ namespace RevisionAnalyser.Tests
             }
         }
 
-        public static List<TreeNode> AllNodes(MainForm main)
-        {
-            TreeView tree = main.GetSolidSXControl().Controls.OfType<TreeView>().Single();
-            List<TreeNode> all = new List<TreeNode>();
-            Stack<TreeNode> open = new Stack<TreeNode>(tree.Nodes.Cast<TreeNode>());
-            while (open.Count > 0)
-            {
-                TreeNode node = open.Pop();
-                all.Add(node);
-                foreach (TreeNode child in node.Nodes) open.Push(child);
-            }
-            return all;
-        }
-
-        public static string[] Names(IEnumerable<TreeNode> nodes)
-        {
-            return nodes.Select(node => node.Text).OrderBy(name => name, StringComparer.Ordinal).ToArray();
-        }
-
         private static IEnumerable<TreeNode> Expanded(MainForm main)
         {
-            return AllNodes(main).Where(node => node.Nodes.Count > 0 && node.IsExpanded);
+            return Ui.AllNodes(main).Where(node => node.Nodes.Count > 0 && node.IsExpanded);
         }
 
         [Fact]
@@ -193,24 +173,51 @@ namespace RevisionAnalyser.Tests
             Ui.Run(() =>
             {
                 MainForm main = OpenHierarchyProject();
-                Assert.Equal(new[] { "Extra", "Main", "Old", "app", "net", "org" }, Names(AllNodes(main)));
+                Assert.Equal(new[] { "Extra", "Main", "Old", "app", "net", "org" }, Ui.Names(Ui.AllNodes(main)));
 
                 Ui.Click(Ui.Control<ToolStripMenuItem>(main, "uxExpandAllMenu"));
-                Assert.Equal(new[] { "app", "net", "org" }, Names(Expanded(main)));
+                Assert.Equal(new[] { "app", "net", "org" }, Ui.Names(Expanded(main)));
 
                 Ui.Click(Ui.Control<ToolStripMenuItem>(main, "uxCollapseAllMenu"));
                 Assert.Empty(Expanded(main));
 
                 Ui.Click(Ui.Control<ToolStripMenuItem>(main, "uxExpandLevel1Menu"));
-                Assert.Equal(new[] { "net", "org" }, Names(Expanded(main)));
+                Assert.Equal(new[] { "net", "org" }, Ui.Names(Expanded(main)));
 
                 Ui.Click(Ui.Control<ToolStripMenuItem>(main, "uxFilterRevision1Menu"));
-                Assert.Equal(new[] { "Extra", "Old", "app", "net", "org" }, Names(AllNodes(main)));
+                Assert.Equal(new[] { "Extra", "Old", "app", "net", "org" }, Ui.Names(Ui.AllNodes(main)));
                 Ui.Click(Ui.Control<ToolStripMenuItem>(main, "uxFilterRevisions2Menu"));
-                Assert.Equal(new[] { "Main", "app", "org" }, Names(AllNodes(main)));
+                Assert.Equal(new[] { "Main", "app", "org" }, Ui.Names(Ui.AllNodes(main)));
 
                 Ui.Click(Ui.Control<ToolStripMenuItem>(main, "uxNodeFilterClear"));
-                Assert.Equal(6, AllNodes(main).Count);
+                Assert.Equal(6, Ui.AllNodes(main).Count);
+                main.Close();
+            });
+        }
+
+        [Fact]
+        public void AProjectThatCannotBeOpenedIsReportedAndClosed()
+        {
+            Ui.Run(() =>
+            {
+                MainForm main = Ui.StartMainForm();
+                string foreign = TestRepository.CreateProject("Foreign", new string[0]);
+                Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(foreign), "Analysed"));
+                File.WriteAllText(Path.Combine(Path.GetDirectoryName(foreign), "Analysed", "Dataset.db"), "not a database");
+                string unknown = Path.Combine(TestRepository.Folder, "Unknown.raproj");
+                File.WriteAllText(unknown, "<Project Type=\"Unknown\" />");
+
+                List<string> errors = new List<string>();
+                foreach (string file in new[] { foreign, unknown })
+                {
+                    string[] error = Ui.AnswerMessage(DialogResult.OK);
+                    Ui.Call(main, "OpenProject", file, false);
+                    errors.Add(error[0]);
+                    Assert.Null(CurrentProject.Instance.Project);
+                    Assert.False(Ui.Control<ToolStripMenuItem>(main, "uxProjectMenu").Visible);
+                }
+                Assert.All(errors, error => Assert.StartsWith("Could not open the project file.", error));
+                Assert.Contains("The project type 'Unknown' is not loaded.", errors[1]);
                 main.Close();
             });
         }
@@ -224,20 +231,13 @@ namespace RevisionAnalyser.Tests
                 RevisionSlider slider = Ui.Control<RevisionSlider>(main, "uxRevisionSlider");
                 Assert.Equal(2, main.GetRevisionSet().RevisionCount);
 
-                ClickSlider(slider, new DateTime(2010, 1, 12));
-                Assert.Equal(new[] { "Main", "Old", "app", "net", "org" }, Names(AllNodes(main).Where(node => node.BackColor != Color.Empty)));
+                Ui.ClickSlider(slider, new DateTime(2010, 1, 12));
+                Assert.Equal(new[] { "Main", "Old", "app", "net", "org" }, Ui.Names(Ui.AllNodes(main).Where(node => node.BackColor != Color.Empty)));
 
-                ClickSlider(slider, new DateTime(2010, 3, 1));
-                Assert.Equal(new[] { "Extra", "Main", "app", "org" }, Names(AllNodes(main).Where(node => node.BackColor != Color.Empty)));
+                Ui.ClickSlider(slider, new DateTime(2010, 3, 1));
+                Assert.Equal(new[] { "Extra", "Main", "app", "org" }, Ui.Names(Ui.AllNodes(main).Where(node => node.BackColor != Color.Empty)));
                 main.Close();
             });
-        }
-
-        public static void ClickSlider(RevisionSlider slider, DateTime date)
-        {
-            int x = (int)(double)Ui.Call(slider, "GetPositionFromDate", date);
-            typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(slider, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, 10, 0) });
         }
     }
 }

@@ -111,6 +111,9 @@ namespace RevisionAnalyser.Tests
                         from.Value = new DateTime(2010, 1, 1);
                         Ui.Click(add, "uxSearchButton");
                         Assert.Equal(new[] { "1", "2", "3" }, Rows(add));
+                        ListViewItem second = Ui.Control<ListView>(add, "uxRevisionList").Items[1];
+                        Assert.Equal(new[] { "bob", new DateTime(2010, 2, 15, 11, 0, 0, DateTimeKind.Utc).ToLocalTime().ToString(), "Add Extra" },
+                            new[] { second.SubItems[2].Text, second.SubItems[3].Text, second.SubItems[4].Text });
                         Ui.Click(add, "uxSelectAllButton");
                         Assert.Equal(new[] { "2", "3" }, Checked(add));
                         Ui.Click(add, "uxSelectNoneButton");

@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using RevisionAnalyser.Controls;
 using RevisionAnalyser.Global;
 using Xunit;
 
@@ -121,6 +123,32 @@ namespace RevisionAnalyser.Tests
         public static void Click(ToolStripItem item)
         {
             item.PerformClick();
+        }
+
+        public static List<TreeNode> AllNodes(MainForm main)
+        {
+            TreeView tree = main.GetSolidSXControl().Controls.OfType<TreeView>().Single();
+            List<TreeNode> all = new List<TreeNode>();
+            Stack<TreeNode> open = new Stack<TreeNode>(tree.Nodes.Cast<TreeNode>());
+            while (open.Count > 0)
+            {
+                TreeNode node = open.Pop();
+                all.Add(node);
+                foreach (TreeNode child in node.Nodes) open.Push(child);
+            }
+            return all;
+        }
+
+        public static string[] Names(IEnumerable<TreeNode> nodes)
+        {
+            return nodes.Select(node => node.Text).OrderBy(name => name, StringComparer.Ordinal).ToArray();
+        }
+
+        public static void ClickSlider(RevisionSlider slider, DateTime date)
+        {
+            int x = (int)(double)Call(slider, "GetPositionFromDate", date);
+            typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(slider, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, 10, 0) });
         }
     }
 }
