@@ -19,11 +19,19 @@ namespace RevisionAnalyser.Projects
         /// </summary>
         public static void CreateFile(string file, string typeName)
         {
+            CreateRoot(typeName).OwnerDocument.Save(file);
+        }
+
+        /// <summary>
+        /// The root element of a new project document of the given type.
+        /// </summary>
+        private static XmlElement CreateRoot(string typeName)
+        {
             XmlDocument doc = new XmlDocument();
             XmlElement root = doc.CreateElement("Project");
             root.SetAttribute("Type", typeName);
             doc.AppendChild(root);
-            doc.Save(file);
+            return root;
         }
 
         public void Load(MainForm mainForm, string file, XmlElement root)
@@ -36,12 +44,9 @@ namespace RevisionAnalyser.Projects
 
         public void Save()
         {
-            XmlDocument doc = new XmlDocument();
-            XmlElement root = doc.CreateElement("Project");
-            root.SetAttribute("Type", TypeName);
-            doc.AppendChild(root);
+            XmlElement root = CreateRoot(TypeName);
             SaveSettings(root);
-            doc.Save(ProjectFile);
+            root.OwnerDocument.Save(ProjectFile);
         }
 
         /// <summary>
