@@ -99,7 +99,7 @@ namespace RevisionAnalyser
         {
             if (this.uxTypesView.SelectedItems.Count == 0 || this.uxNameField.Text.Trim().Length == 0)
             {
-                MessageBox.Show("Please choose a project type and enter a name.", "New Project", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                TopMostMessageBox.Show("Please choose a project type and enter a name.", "New Project", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
 
@@ -117,7 +117,7 @@ namespace RevisionAnalyser
             }
             catch (Exception ex)
             {
-                MessageBox.Show("Could not create the project.\n\n" + ex.Message, "New Project", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                TopMostMessageBox.Show("Could not create the project.\n\n" + ex.Message, "New Project", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
 
