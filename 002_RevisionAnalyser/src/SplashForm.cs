@@ -13,29 +13,23 @@ namespace RevisionAnalyser
         private Label uxTitleLabel;
         private Label uxStatusLabel;
 
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
         public SplashForm()
         {
-            this.uxTitleLabel = new Label();
-            this.uxStatusLabel = new Label();
-            this.uxTitleLabel.Font = new Font("Tahoma", 18F, FontStyle.Bold);
-            this.uxTitleLabel.ForeColor = Color.White;
-            this.uxTitleLabel.Dock = DockStyle.Fill;
-            this.uxTitleLabel.TextAlign = ContentAlignment.MiddleCenter;
+            //
+            // Required for Windows Form Designer support
+            //
+            InitializeComponent();
+
             this.uxTitleLabel.Text = Constants.APP_TITLE;
-            this.uxStatusLabel.ForeColor = Color.White;
-            this.uxStatusLabel.Dock = DockStyle.Bottom;
-            this.uxStatusLabel.Text = "Loading...";
-            this.BackColor = Color.FromArgb(41, 57, 85);
-            this.ClientSize = new Size(400, 200);
-            this.Controls.Add(this.uxTitleLabel);
-            this.Controls.Add(this.uxStatusLabel);
-            this.Font = new Font("Tahoma", 8.25F);
-            this.FormBorderStyle = FormBorderStyle.None;
-            this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterScreen;
-            this.TopMost = true;
             this.Text = Constants.APP_TITLE;
         }
+
+        #region Methods
 
         /// <summary>
         /// Shows a status line; may be called from any thread.
@@ -50,9 +44,70 @@ namespace RevisionAnalyser
             this.uxStatusLabel.Text = status;
         }
 
+        /// <summary>
+        /// Closes the splash; invoked on the splash's own thread.
+        /// </summary>
+        /// <param name="sender">Object that spawns this event</param>
+        /// <param name="e">event arguments</param>
         public void KillMe(object sender, EventArgs e)
         {
             this.Close();
         }
+
+        #endregion
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.uxTitleLabel = new System.Windows.Forms.Label();
+            this.uxStatusLabel = new System.Windows.Forms.Label();
+            this.SuspendLayout();
+            // 
+            // uxTitleLabel
+            // 
+            this.uxTitleLabel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.uxTitleLabel.Font = new System.Drawing.Font("Tahoma", 18F, System.Drawing.FontStyle.Bold);
+            this.uxTitleLabel.ForeColor = System.Drawing.Color.White;
+            this.uxTitleLabel.Name = "uxTitleLabel";
+            this.uxTitleLabel.TabIndex = 0;
+            this.uxTitleLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            // 
+            // uxStatusLabel
+            // 
+            this.uxStatusLabel.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.uxStatusLabel.ForeColor = System.Drawing.Color.White;
+            this.uxStatusLabel.Name = "uxStatusLabel";
+            this.uxStatusLabel.TabIndex = 1;
+            this.uxStatusLabel.Text = "Loading...";
+            // 
+            // SplashForm
+            // 
+            this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(41)))), ((int)(((byte)(57)))), ((int)(((byte)(85)))));
+            this.ClientSize = new System.Drawing.Size(400, 200);
+            this.Controls.Add(this.uxTitleLabel);
+            this.Controls.Add(this.uxStatusLabel);
+            this.Font = new System.Drawing.Font("Tahoma", 8.25F);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+            this.Name = "SplashForm";
+            this.ShowInTaskbar = false;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.TopMost = true;
+            this.ResumeLayout(false);
+        }
+
+        #endregion
     }
 }

@@ -9,33 +9,98 @@ namespace RevisionAnalyser.Controls
     /// </summary>
     public class LoadForm : Form
     {
-        public LoadForm(string text)
-        {
-            FormBorderStyle = FormBorderStyle.FixedSingle;
-            ControlBox = false;
-            ShowInTaskbar = false;
-            TopMost = true;
-            StartPosition = FormStartPosition.CenterScreen;
-            ClientSize = new Size(300, 60);
-            Font = new Font("Tahoma", 8.25F);
-            Text = Global.Constants.APP_TITLE;
-            Controls.Add(new Label { Text = text, Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter });
-        }
+        private Label uxTextLabel;
 
+        private bool _isShown = false;
         /// <summary>
         /// Whether the form is on screen, so that its message loop runs and it can be closed.
         /// </summary>
-        public bool IsShown { get; private set; }
+        public bool IsShown { get { return _isShown; } }
 
-        protected override void OnShown(EventArgs e)
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        public LoadForm(string text)
         {
-            base.OnShown(e);
-            IsShown = true;
+            //
+            // Required for Windows Form Designer support
+            //
+            InitializeComponent();
+
+            this.uxTextLabel.Text = text;
+            this.Text = Global.Constants.APP_TITLE;
         }
 
+        #region Methods
+
+        /// <summary>
+        /// Closes the form; invoked on the load form's own thread.
+        /// </summary>
+        /// <param name="sender">Object that spawns this event</param>
+        /// <param name="e">event arguments</param>
         public void KillMe(object sender, EventArgs e)
         {
             Close();
         }
+
+        #endregion
+
+        #region Events
+
+        /// <summary>
+        /// Marks the form as shown once it is on screen.
+        /// </summary>
+        /// <param name="e">event arguments</param>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            _isShown = true;
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.uxTextLabel = new System.Windows.Forms.Label();
+            this.SuspendLayout();
+            // 
+            // uxTextLabel
+            // 
+            this.uxTextLabel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.uxTextLabel.Name = "uxTextLabel";
+            this.uxTextLabel.TabIndex = 0;
+            this.uxTextLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            // 
+            // LoadForm
+            // 
+            this.ClientSize = new System.Drawing.Size(300, 60);
+            this.ControlBox = false;
+            this.Controls.Add(this.uxTextLabel);
+            this.Font = new System.Drawing.Font("Tahoma", 8.25F);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+            this.Name = "LoadForm";
+            this.ShowInTaskbar = false;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.TopMost = true;
+            this.ResumeLayout(false);
+        }
+
+        #endregion
     }
 }
