@@ -7,15 +7,20 @@ namespace RecoderProject
     /// </summary>
     public class StatusChangedEventArgs : EventArgs
     {
-        public String Message { get; private set; }
-        public int Value { get; private set; }
-        public StatusType Type { get; private set; }
+        private String _message;
+        public String Message { get { return _message; } }
+
+        private int _value;
+        public int Value { get { return _value; } }
+
+        private StatusType _type;
+        public StatusType Type { get { return _type; } }
 
         public StatusChangedEventArgs(String message, int value, StatusType type)
         {
-            Message = message;
-            Value = value;
-            Type = type;
+            _message = message;
+            _value = value;
+            _type = type;
         }
     }
 
@@ -24,13 +29,16 @@ namespace RecoderProject
     /// </summary>
     public class ErrorReceivedEventArgs : EventArgs
     {
-        public String Message { get; private set; }
-        public int Number { get; private set; }
+        private String _message;
+        public String Message { get { return _message; } }
+
+        private int _number;
+        public int Number { get { return _number; } }
 
         public ErrorReceivedEventArgs(String message, int number)
         {
-            Message = message;
-            Number = number;
+            _message = message;
+            _number = number;
         }
     }
 
@@ -39,11 +47,12 @@ namespace RecoderProject
     /// </summary>
     public class WarningReceivedEventArgs : EventArgs
     {
-        public String Message { get; private set; }
+        private String _message;
+        public String Message { get { return _message; } }
 
         public WarningReceivedEventArgs(String message)
         {
-            Message = message;
+            _message = message;
         }
     }
 
@@ -52,11 +61,12 @@ namespace RecoderProject
     /// </summary>
     public class ProcessCompleteEventArgs : EventArgs
     {
-        public String Message { get; private set; }
+        private String _message;
+        public String Message { get { return _message; } }
 
         public ProcessCompleteEventArgs(String message)
         {
-            Message = message;
+            _message = message;
         }
     }
 }

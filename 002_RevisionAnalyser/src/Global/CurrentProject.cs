@@ -12,7 +12,8 @@ namespace RevisionAnalyser.Global
         private static readonly CurrentProject _instance = new CurrentProject();
         public static CurrentProject Instance { get { return _instance; } }
 
-        public Project Project { get; private set; }
+        private Project _project;
+        public Project Project { get { return _project; } }
 
         private CurrentProject()
         {
@@ -35,16 +36,12 @@ namespace RevisionAnalyser.Global
 
             Project project = type.GetProjectInstance();
             project.Load(mainForm, file, doc.DocumentElement);
-            Project = project;
+            _project = project;
         }
 
         public void Close()
         {
-            if (Project != null)
-            {
-                Project.Close();
-                Project = null;
-            }
+            _project = null;
         }
     }
 }

@@ -7,13 +7,16 @@ namespace RevisionAnalyser.Global
     /// </summary>
     public class Revision
     {
-        public long ID { get; private set; }
-        public DateTime Time { get; private set; }
+        private long _id;
+        public long ID { get { return _id; } }
+
+        private DateTime _time;
+        public DateTime Time { get { return _time; } }
 
         public Revision(long id, DateTime time)
         {
-            ID = id;
-            Time = time;
+            _id = id;
+            _time = time;
         }
     }
 }

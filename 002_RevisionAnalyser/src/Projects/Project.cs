@@ -10,9 +10,14 @@ namespace RevisionAnalyser.Projects
     /// </summary>
     public abstract class Project
     {
-        public MainForm MainForm { get; private set; }
-        public string ProjectFile { get; private set; }
-        public string TypeName { get; private set; }
+        private MainForm _mainForm;
+        public MainForm MainForm { get { return _mainForm; } }
+
+        private string _projectFile;
+        public string ProjectFile { get { return _projectFile; } }
+
+        private string _typeName;
+        public string TypeName { get { return _typeName; } }
 
         /// <summary>
         /// Writes a new, empty project file of the given type.
@@ -36,9 +41,9 @@ namespace RevisionAnalyser.Projects
 
         public void Load(MainForm mainForm, string file, XmlElement root)
         {
-            MainForm = mainForm;
-            ProjectFile = file;
-            TypeName = root.GetAttribute("Type");
+            _mainForm = mainForm;
+            _projectFile = file;
+            _typeName = root.GetAttribute("Type");
             LoadSettings(root);
         }
 
@@ -76,10 +81,6 @@ namespace RevisionAnalyser.Projects
         /// Called when the project is open and its menu is built.
         /// </summary>
         public virtual void Opened()
-        {
-        }
-
-        public virtual void Close()
         {
         }
     }

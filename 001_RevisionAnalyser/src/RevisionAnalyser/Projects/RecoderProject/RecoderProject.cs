@@ -18,18 +18,19 @@ namespace RevisionAnalyser.Projects.RecoderProject
     /// </summary>
     public class RecoderProject : Project
     {
-        public string SvnUrl { get; set; }
-        public string SvnUsername { get; set; }
-        public string SvnPassword { get; set; }
-        public List<string> JarLocations { get; private set; }
+        private string _svnUrl = string.Empty;
+        public string SvnUrl { get { return _svnUrl; } set { _svnUrl = value; } }
+
+        private string _svnUsername = string.Empty;
+        public string SvnUsername { get { return _svnUsername; } set { _svnUsername = value; } }
+
+        private string _svnPassword = string.Empty;
+        public string SvnPassword { get { return _svnPassword; } set { _svnPassword = value; } }
+
+        private List<string> _jarLocations = new List<string>();
+        public List<string> JarLocations { get { return _jarLocations; } }
 
         private readonly List<SvnRevision> _savedRevisions = new List<SvnRevision>();
-
-        public RecoderProject()
-        {
-            SvnUrl = SvnUsername = SvnPassword = string.Empty;
-            JarLocations = new List<string>();
-        }
 
         /// <summary>
         /// The main window's revision set.
@@ -115,7 +116,7 @@ namespace RevisionAnalyser.Projects.RecoderProject
                 SvnUrl = form.GetUrl();
                 SvnUsername = form.GetUsername();
                 SvnPassword = form.GetPassword();
-                JarLocations = form.GetLibraryLocations();
+                _jarLocations = form.GetLibraryLocations();
                 Save();
             }
         }

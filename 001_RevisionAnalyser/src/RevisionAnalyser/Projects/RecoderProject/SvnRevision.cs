@@ -8,14 +8,17 @@ namespace RevisionAnalyser.Projects.RecoderProject
     /// </summary>
     public class SvnRevision : Revision
     {
-        public string Author { get; private set; }
-        public string LogMessage { get; private set; }
+        private string _author;
+        public string Author { get { return _author; } }
+
+        private string _logMessage;
+        public string LogMessage { get { return _logMessage; } }
 
         public SvnRevision(long id, string author, DateTime time, string message)
             : base(id, time)
         {
-            Author = author;
-            LogMessage = message;
+            _author = author;
+            _logMessage = message;
         }
     }
 }
