@@ -14,13 +14,45 @@ namespace RevisionAnalyser.Controls
 
         private readonly SortedDictionary<long, Revision> _revisions = new SortedDictionary<long, Revision>();
 
-        public int RevisionCount { get { lock (_revisions) return _revisions.Count; } }
-        public long FirstRevision { get { lock (_revisions) return _revisions.Keys.First(); } }
-        public long LastRevision { get { lock (_revisions) return _revisions.Keys.Last(); } }
+        public int RevisionCount
+        {
+            get
+            {
+                lock (_revisions)
+                {
+                    return _revisions.Count;
+                }
+            }
+        }
+
+        public long FirstRevision
+        {
+            get
+            {
+                lock (_revisions)
+                {
+                    return _revisions.Keys.First();
+                }
+            }
+        }
+
+        public long LastRevision
+        {
+            get
+            {
+                lock (_revisions)
+                {
+                    return _revisions.Keys.Last();
+                }
+            }
+        }
 
         public Revision GetRevision(long id)
         {
-            lock (_revisions) return _revisions[id];
+            lock (_revisions)
+            {
+                return _revisions[id];
+            }
         }
 
         /// <summary>
@@ -28,7 +60,10 @@ namespace RevisionAnalyser.Controls
         /// </summary>
         public List<Revision> GetRevisionList()
         {
-            lock (_revisions) return _revisions.Values.ToList();
+            lock (_revisions)
+            {
+                return _revisions.Values.ToList();
+            }
         }
 
         /// <summary>
@@ -36,25 +71,43 @@ namespace RevisionAnalyser.Controls
         /// </summary>
         public void AddRevision(Revision revision, bool update)
         {
-            lock (_revisions) _revisions[revision.ID] = revision;
-            if (update) OnUpdated();
+            lock (_revisions)
+            {
+                _revisions[revision.ID] = revision;
+            }
+            if (update)
+            {
+                OnUpdated();
+            }
         }
 
         public void DeleteRevision(long id, bool update)
         {
-            lock (_revisions) _revisions.Remove(id);
-            if (update) OnUpdated();
+            lock (_revisions)
+            {
+                _revisions.Remove(id);
+            }
+            if (update)
+            {
+                OnUpdated();
+            }
         }
 
         public void ClearRevisions()
         {
-            lock (_revisions) _revisions.Clear();
+            lock (_revisions)
+            {
+                _revisions.Clear();
+            }
             OnUpdated();
         }
 
         public void OnUpdated()
         {
-            if (Updated != null) Updated(this, EventArgs.Empty);
+            if (Updated != null)
+            {
+                Updated(this, EventArgs.Empty);
+            }
         }
     }
 }

@@ -10,7 +10,8 @@ using RevisionAnalyser.Global;
 namespace RevisionAnalyser.Controls
 {
     /// <summary>
-    /// Shows the hierarchy of an analysed dataset as a tree. The dataset is an SQLite database with
+    /// Stands in for the SolidSX renderer, which is not part of this project: shows the hierarchy
+    /// of an analysed dataset as a plain tree. The dataset is an SQLite database with
     /// the tables nodes(id, parent, name, type), node_revisions(node, revision) and
     /// attributes(node, name, value); a top node has parent 0.
     /// </summary>
@@ -87,14 +88,20 @@ namespace RevisionAnalyser.Controls
             _children.Clear();
             foreach (Node node in nodes.Values)
             {
-                if (!_children.ContainsKey(node.Parent)) _children[node.Parent] = new List<Node>();
+                if (!_children.ContainsKey(node.Parent))
+                {
+                    _children[node.Parent] = new List<Node>();
+                }
                 _children[node.Parent].Add(node);
             }
             _filter = node => true;
             _selectedRevision = -1;
             FillTree();
 
-            if (Loaded != null) Loaded(this, EventArgs.Empty);
+            if (Loaded != null)
+            {
+                Loaded(this, EventArgs.Empty);
+            }
         }
 
         public void CloseSolidSX()
@@ -186,7 +193,10 @@ namespace RevisionAnalyser.Controls
         private bool AddTreeNodes(TreeNodeCollection treeNodes, long parent)
         {
             List<Node> children;
-            if (!_children.TryGetValue(parent, out children)) return false;
+            if (!_children.TryGetValue(parent, out children))
+            {
+                return false;
+            }
 
             bool shown = false;
             foreach (Node node in children)

@@ -11,9 +11,7 @@ namespace RevisionAnalyser.Global
     {
         public const int WM_HOTKEY = 0x0312;
 
-        private const uint MOD_ALT = 0x1;
         private const uint MOD_CONTROL = 0x2;
-        private const uint MOD_SHIFT = 0x4;
 
         [DllImport("user32.dll", SetLastError = true)]
         private static extern bool RegisterHotKey(IntPtr hWnd, int id, uint fsModifiers, uint vk);
@@ -25,9 +23,10 @@ namespace RevisionAnalyser.Global
         public static bool RegisterHotKey(Form form, Keys key, int id)
         {
             uint modifiers = 0;
-            if ((key & Keys.Alt) == Keys.Alt) modifiers |= MOD_ALT;
-            if ((key & Keys.Control) == Keys.Control) modifiers |= MOD_CONTROL;
-            if ((key & Keys.Shift) == Keys.Shift) modifiers |= MOD_SHIFT;
+            if ((key & Keys.Control) == Keys.Control)
+            {
+                modifiers |= MOD_CONTROL;
+            }
 
             try
             {

@@ -24,10 +24,6 @@ namespace RevisionAnalyser.Global
         /// </summary>
         public void AddProjectType(string name, Type type)
         {
-            if (type == null)
-            {
-                throw new ArgumentNullException("type");
-            }
             _types[name] = (ProjectType)Activator.CreateInstance(type);
         }
 
