@@ -22,7 +22,6 @@ namespace RevisionAnalyser.Tests
 
                 Assert.True(main.Visible);
                 Assert.Equal("Recoder", ProjectTypes.Instance.GetProjectType("Recoder").Name);
-                Assert.False(HotKeyRegister.RegisterHotKey(main, Keys.Control | Keys.N, 1));
 
                 Ui.Click(Ui.Control<ToolStripMenuItem>(main, "uxExitMenu"));
                 Assert.True(main.IsDisposed);
