@@ -18,11 +18,13 @@ namespace RevisionAnalyser.Tests
             {
                 MainForm main = Ui.StartMainForm();
                 string libraryFolder = Path.GetDirectoryName(TestRepository.Jar);
-                string[] types = null, failure = null, success = null;
+                string[] types = null, noName = null, failure = null, success = null;
                 List<string> libraries = null;
                 Ui.When("NewProjectForm", wizard =>
                 {
                     types = Ui.Control<ListView>(wizard, "uxTypesView").Items.Cast<ListViewItem>().Select(item => item.Text).ToArray();
+                    noName = Ui.AnswerMessage(DialogResult.OK);
+                    Ui.Click(wizard, "uxOKButton");
                     Ui.Control<TextBox>(wizard, "uxNameField").Text = "Wizard";
                     Ui.Control<TextBox>(wizard, "uxLocationField").Text = TestRepository.Folder;
                     Ui.When("SettingsForm", settings =>
@@ -50,6 +52,7 @@ namespace RevisionAnalyser.Tests
                 Ui.Click(Ui.Control<ToolStripMenuItem>(main, "uxNewProjectMenu"));
 
                 Assert.Equal(new[] { "Recoder" }, types);
+                Assert.Equal("Please choose a project type and enter a name.", noName[0]);
                 Assert.StartsWith("Could not connect to the SVN server.", failure[0]);
                 Assert.Contains("missing", failure[0]);
                 Assert.Equal("Connection succeeded.", success[0]);
