@@ -113,13 +113,13 @@ namespace RevisionAnalyser
         /// <param name="e">event arguments</param>
         private void uxOKButton_Click(object sender, EventArgs e)
         {
-            if (this.uxTypesView.SelectedItems.Count == 0 || this.uxNameField.Text.Trim().Length == 0)
+            string name = this.uxNameField.Text.Trim();
+            if (this.uxTypesView.SelectedItems.Count == 0 || name.Length == 0)
             {
                 TopMostMessageBox.Show("Please choose a project type and enter a name.", "New Project", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
 
-            string name = this.uxNameField.Text.Trim();
             string folder = Path.Combine(this.uxLocationField.Text, name);
             _projectFile = Path.Combine(folder, name + ".raproj");
             try
