@@ -184,6 +184,7 @@ namespace RevisionAnalyser.Projects.RecoderProject
             // 
             // uxLimitLabel
             // 
+            this.uxLimitLabel.AutoSize = true;
             this.uxLimitLabel.Location = new System.Drawing.Point(12, 203);
             this.uxLimitLabel.Name = "uxLimitLabel";
             this.uxLimitLabel.Size = new System.Drawing.Size(40, 13);
