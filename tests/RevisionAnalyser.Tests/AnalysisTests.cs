@@ -118,6 +118,48 @@ namespace RevisionAnalyser.Tests
             });
         }
 
+        /// <summary>
+        /// A folder holding one Java file with the given text.
+        /// </summary>
+        private static string Sources(string name, string text)
+        {
+            string folder = Path.Combine(TestRepository.Folder, "sources", name);
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "A.java"), text);
+            return folder;
+        }
+
+        [Fact]
+        public void AnAnalyserRunAgainAnswersForTheNewRun()
+        {
+            Ui.Run(() =>
+            {
+                MainForm main = Ui.StartMainForm();
+                Ui.Call(main, "OpenProject", TestRepository.CreateProject("Rerun", new string[0]), false);
+                object project = CurrentProject.Instance.Project;
+                Task task = (Task)project.GetType().Assembly.CreateInstance("RevisionAnalyser.Projects.RecoderProject.Tasks.RecoderTask");
+                task.SetTasksForm(new TasksForm(new List<Task>(), false));
+                string output = Path.Combine(TestRepository.Folder, "Rerun.bin");
+                string resolved = Sources("resolved", "package a;\n\nimport java.util.List;\n\npublic class A {\n}\n");
+                string unresolved = Sources("unresolved", "package a;\n\nimport com.lib.Tool;\n\npublic class A {\n}\n");
+
+                object analyser = Ui.Call(task, "GetRecoderAnalyser", project);
+                Assert.True((bool)Ui.Call(analyser, "AnalyseRevision", resolved, output, 1L, new List<string>(), false));
+                Assert.False((bool)Ui.Call(analyser, "AnalyseRevision", unresolved, output, 2L, new List<string>(), false));
+
+                // A java.exe that ends without an exit line, as a crashed one does.
+                string silent = Path.Combine(TestRepository.Folder, "silent");
+                Directory.CreateDirectory(silent);
+                File.WriteAllText(Path.Combine(silent, "java.exe"), "#!/bin/sh\n");
+                TestRepository.Run("chmod", "+x", Path.Combine(silent, "java.exe"));
+                GlobalVariables.Instance.SetVariable("JAVA_PATH", silent + Path.DirectorySeparatorChar);
+                analyser = Ui.Call(task, "GetRecoderAnalyser", project);
+                Assert.False((bool)Ui.Call(analyser, "AnalyseRevision", resolved, output, 3L, new List<string>(), false));
+                Assert.False((bool)Ui.Call(analyser, "AnalyseRevision", resolved, output, 3L, new List<string>(), false));
+                main.Close();
+            });
+        }
+
         [Fact]
         public void AnImportResolvedNowhereIsLoggedInRedUntilItsLibraryFolderIsGiven()
         {

@@ -108,7 +108,7 @@ namespace RevisionAnalyser.Tests
             Run("svnadmin", "setrevprop", Path.Combine(Folder, "repo"), "-r", revision.ToString(), "svn:date", file);
         }
 
-        private static void Run(string program, params string[] args)
+        public static void Run(string program, params string[] args)
         {
             ProcessStartInfo info = new ProcessStartInfo(program, string.Join(" ", Array.ConvertAll(args, a => "\"" + a + "\"")));
             info.UseShellExecute = false;

@@ -25,6 +25,7 @@ namespace RecoderProject
 
         private Process _process;
         private bool result = false;
+        private bool _reading = false;
 
         public RecoderAnalyser(String javaPath)
         {
@@ -74,16 +75,25 @@ namespace RecoderProject
         }
 
         /// <summary>
-        /// Reuses one Process for every call, so async reads must have been cancelled by Exit
-        /// before the next Start, otherwise BeginOutputReadLine throws.
+        /// Reuses one Process for every call, so async reads must have been cancelled, by Exit or
+        /// here when the process ended without an exit line, before the next Start, otherwise
+        /// BeginOutputReadLine throws.
         /// </summary>
         private void Run(String args)
         {
+            result = false;
             _process.StartInfo.Arguments = args;
             _process.Start();
+            _reading = true;
             _process.BeginErrorReadLine();
             _process.BeginOutputReadLine();
             _process.WaitForExit();
+            if (_reading)
+            {
+                _process.CancelErrorRead();
+                _process.CancelOutputRead();
+                _reading = false;
+            }
         }
 
         /// <summary>
@@ -153,8 +163,7 @@ namespace RecoderProject
                 // match either of them, so this only changes evaluation order.
                 if (e.Data.StartsWith("STATUS_EXIT"))
                 {
-                    // Set before Exit so AnalyseRevision sees true; it is never reset, so once one
-                    // run succeeds every later call on this instance also returns true.
+                    // Set before Exit so AnalyseRevision sees true; Run resets it for each call.
                     result = true;
                     Exit("Finished without errors");
                 }
@@ -197,6 +206,7 @@ namespace RecoderProject
         {
             _process.CancelErrorRead();
             _process.CancelOutputRead();
+            _reading = false;
             ProcessComplete(this, new ProcessCompleteEventArgs(message));
         }
     }

@@ -509,6 +509,7 @@ namespace RevisionAnalyser.Projects.RecoderProject
 
                 Search(args);
             }
+            multiDateForm.Dispose();
         }
 
         private void SelectAll()
