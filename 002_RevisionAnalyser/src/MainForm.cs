@@ -540,6 +540,8 @@ namespace RevisionAnalyser
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Revision Analyser";
             this.WindowState = FormWindowState.Maximized;
+            this.Activated += this.MainForm_Activated;
+            this.Deactivate += this.MainForm_Deactivate;
             this.FormClosing += this.MainForm_FormClosing;
             this.Load += this.MainForm_Load;
             this.ResizeEnd += this.MainForm_ResizeEnd;
@@ -584,6 +586,11 @@ namespace RevisionAnalyser
             // responsive while plug-ins load on the UI thread.
             Thread tSplash = new Thread(this.StartSplash);
             tSplash.Start();
+            // The splash is created on its own thread; CloseSplash can close it only once it is
+            // shown, also when initialisation fails at once.
+            while (this._splash == null || !this._splash.IsShown) {
+                Thread.Sleep(100);
+            }
 
             try {
                 this.InitUI();
@@ -657,6 +664,18 @@ namespace RevisionAnalyser
             HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.Space | Keys.ShiftKey | Keys.LButton | Keys.RButton | Keys.MButton, HK_REV_LVL7);
             HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.Space | Keys.ShiftKey | Keys.Back, HK_REV_LVL8);
             HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.Space | Keys.ShiftKey | Keys.LButton | Keys.Back, HK_REV_LVL9);
+        }
+
+
+        /// <summary>
+        /// Frees the application's hotkeys, ids HK_NEW to HK_EXPAND_ALL, so other programs receive
+        /// those keys.
+        /// </summary>
+        private void UnregisterHotKeys()
+        {
+            for (int id = HK_NEW; id <= HK_EXPAND_ALL; id++) {
+                HotKeyRegister.UnregisterHotKey(this, id);
+            }
         }
 
 
@@ -916,6 +935,22 @@ namespace RevisionAnalyser
         }
 
         /// <summary>
+        /// When the main form becomes active, its hotkeys are registered again.
+        /// </summary>
+        private void MainForm_Activated(object sender, EventArgs e)
+        {
+            this.RegisterHotKeys();
+        }
+
+        /// <summary>
+        /// When another window becomes active, the hotkeys are freed, so that window gets the keys.
+        /// </summary>
+        private void MainForm_Deactivate(object sender, EventArgs e)
+        {
+            this.UnregisterHotKeys();
+        }
+
+        /// <summary>
         /// On new project menu click, the new project wizard is opened.
         /// </summary>
         private void uxNewProjectMenu_Click(object sender, EventArgs e)
@@ -1063,9 +1098,9 @@ namespace RevisionAnalyser
 
             if (m.Msg == HotKeyRegister.WM_HOTKEY) {
 
-                // Hotkeys are registered system-wide, so WM_HOTKEY also arrives while another
-                // application has focus. Acting only when this form is the foreground window keeps
-                // a Ctrl+E in another program from expanding this tree.
+                // Hotkeys are registered system-wide, but only while this form is active. Acting
+                // only when this form is the foreground window keeps a Ctrl+E in another program
+                // from expanding this tree.
                 if (GetForegroundWindow() != this.Handle) {
                     return;
                 }

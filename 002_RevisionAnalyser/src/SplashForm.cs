@@ -13,6 +13,12 @@ namespace RevisionAnalyser
         private Label uxTitleLabel;
         private Label uxStatusLabel;
 
+        private bool _isShown = false;
+        /// <summary>
+        /// Whether the splash is on screen, so that its message loop runs and it can be closed.
+        /// </summary>
+        public bool IsShown { get { return _isShown; } }
+
         /// <summary>
         /// Required designer variable.
         /// </summary>
@@ -52,6 +58,20 @@ namespace RevisionAnalyser
         public void KillMe(object sender, EventArgs e)
         {
             this.Close();
+        }
+
+        #endregion
+
+        #region Events
+
+        /// <summary>
+        /// Marks the splash as shown once it is on screen.
+        /// </summary>
+        /// <param name="e">event arguments</param>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            _isShown = true;
         }
 
         #endregion

@@ -27,7 +27,7 @@ namespace RevisionAnalyser
         private int _currentTask = 0;
         /// <summary>
         /// Filled by AddLog from any thread and drained into the list view by the timer, so task
-        /// threads never touch the control directly.
+        /// threads never touch the control directly; both hold its lock.
         /// </summary>
         private List<ListViewItem> _messages = new List<ListViewItem>();
 
@@ -67,7 +67,10 @@ namespace RevisionAnalyser
             lvi.BackColor = color;
             lvi.SubItems.Add(message);
             
-            _messages.Add(lvi);
+            lock (_messages)
+            {
+                _messages.Add(lvi);
+            }
         }
 
         /// <summary>
@@ -208,10 +211,10 @@ namespace RevisionAnalyser
                 finally
                 {
                     tw.Close();
-                    if (MessageBox.Show("Log file successfully created. Do you want to open it now?", "Log file created", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
-                    {
-                        Process.Start(uxSaveHtmlDialog.FileName);
-                    }
+                }
+                if (MessageBox.Show("Log file successfully created. Do you want to open it now?", "Log file created", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                {
+                    Process.Start(uxSaveHtmlDialog.FileName);
                 }
             }
         }
@@ -221,20 +224,23 @@ namespace RevisionAnalyser
             // The timer is stopped while it flushes so ticks do not overlap, and restarted in
             // finally even if adding items throws.
             uxLogTimer.Enabled = false;
-            try
+            lock (_messages)
             {
-                if (_messages.Count > 0)
+                try
                 {
-                    uxLogView.BeginUpdate();
-                    uxLogView.Items.AddRange(_messages.ToArray());
-                    uxLogView.Items[uxLogView.Items.Count - 1].EnsureVisible();
-                    uxLogView.EndUpdate();
+                    if (_messages.Count > 0)
+                    {
+                        uxLogView.BeginUpdate();
+                        uxLogView.Items.AddRange(_messages.ToArray());
+                        uxLogView.Items[uxLogView.Items.Count - 1].EnsureVisible();
+                        uxLogView.EndUpdate();
+                    }
                 }
-            }
-            finally
-            {
-                _messages.Clear();
-                uxLogTimer.Enabled = true;
+                finally
+                {
+                    _messages.Clear();
+                    uxLogTimer.Enabled = true;
+                }
             }
         }
 

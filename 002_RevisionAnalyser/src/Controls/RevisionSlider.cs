@@ -49,8 +49,15 @@ namespace RevisionAnalyser.Controls
 		{
 			get { return _revisionSet; }
 			// The value must not be null, because the handler is attached to it straight away.
-			// Setting it again adds another handler.
-			set { _revisionSet = value; _revisionSet.Updated += new EventHandler(_revisionSet_Updated); Refresh(); }
+			// Setting it again moves the handler from the previous set to the new one.
+			set
+			{
+				if(_revisionSet != null)
+					_revisionSet.Updated -= new EventHandler(_revisionSet_Updated);
+				_revisionSet = value;
+				_revisionSet.Updated += new EventHandler(_revisionSet_Updated);
+				Refresh();
+			}
 		}
 		#endregion
 

@@ -5,7 +5,8 @@ using System.Windows.Forms;
 namespace RevisionAnalyser.Global
 {
     /// <summary>
-    /// Registers system-wide hotkeys for a form; the form receives WM_HOTKEY with the id in WParam.
+    /// Registers and frees system-wide hotkeys for a form; the form receives WM_HOTKEY with the id in
+    /// WParam.
     /// </summary>
     public static class HotKeyRegister
     {
@@ -15,6 +16,9 @@ namespace RevisionAnalyser.Global
 
         [DllImport("user32.dll", SetLastError = true)]
         private static extern bool RegisterHotKey(IntPtr hWnd, int id, uint fsModifiers, uint vk);
+
+        [DllImport("user32.dll", SetLastError = true)]
+        private static extern bool UnregisterHotKey(IntPtr hWnd, int id);
 
         /// <summary>
         /// Returns false when the key could not be registered: taken by another program, or, as
@@ -31,6 +35,25 @@ namespace RevisionAnalyser.Global
             try
             {
                 return RegisterHotKey(form.Handle, id, modifiers, (uint)(key & Keys.KeyCode));
+            }
+            catch (EntryPointNotFoundException)
+            {
+                return false;
+            }
+            catch (DllNotFoundException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Frees a key registered for the form with this id, so other programs receive it again.
+        /// </summary>
+        public static bool UnregisterHotKey(Form form, int id)
+        {
+            try
+            {
+                return UnregisterHotKey(form.Handle, id);
             }
             catch (EntryPointNotFoundException)
             {
