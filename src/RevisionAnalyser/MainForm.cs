@@ -238,7 +238,7 @@ namespace RevisionAnalyser
             // 
             this.uxNewProjectMenu.Image = global::RevisionAnalyser.Properties.Resources.FileIcon;
             this.uxNewProjectMenu.Name = "uxNewProjectMenu";
-            this.uxNewProjectMenu.ShortcutKeys = ((Keys)((Keys.Control | Keys.N)));
+            this.uxNewProjectMenu.ShortcutKeys = Keys.Control | Keys.N;
             this.uxNewProjectMenu.Size = new System.Drawing.Size(195, 22);
             this.uxNewProjectMenu.Text = "&New Project...";
             this.uxNewProjectMenu.Click += this.uxNewProjectMenu_Click;
@@ -247,7 +247,7 @@ namespace RevisionAnalyser
             // 
             this.uxOpenProjectMenu.Image = global::RevisionAnalyser.Properties.Resources.OpenIcon;
             this.uxOpenProjectMenu.Name = "uxOpenProjectMenu";
-            this.uxOpenProjectMenu.ShortcutKeys = ((Keys)((Keys.Control | Keys.O)));
+            this.uxOpenProjectMenu.ShortcutKeys = Keys.Control | Keys.O;
             this.uxOpenProjectMenu.Size = new System.Drawing.Size(195, 22);
             this.uxOpenProjectMenu.Text = "&Open Project...";
             this.uxOpenProjectMenu.Click += this.uxOpenProjectMenu_Click;
@@ -268,7 +268,7 @@ namespace RevisionAnalyser
             // uxExitMenu
             // 
             this.uxExitMenu.Name = "uxExitMenu";
-            this.uxExitMenu.ShortcutKeys = ((Keys)((Keys.Alt | Keys.F4)));
+            this.uxExitMenu.ShortcutKeys = Keys.Alt | Keys.F4;
             this.uxExitMenu.Size = new System.Drawing.Size(195, 22);
             this.uxExitMenu.Text = "&Exit";
             this.uxExitMenu.Click += this.uxExitMenu_Click;
@@ -314,7 +314,7 @@ namespace RevisionAnalyser
             // 
             this.uxPreviousRevisionMenu.Enabled = false;
             this.uxPreviousRevisionMenu.Name = "uxPreviousRevisionMenu";
-            this.uxPreviousRevisionMenu.ShortcutKeys = ((Keys)((Keys.LButton | Keys.MButton | Keys.Space | Keys.Control)));
+            this.uxPreviousRevisionMenu.ShortcutKeys = Keys.Control | Keys.Left;
             this.uxPreviousRevisionMenu.Size = new System.Drawing.Size(220, 22);
             this.uxPreviousRevisionMenu.Text = "&Previous Revision";
             // 
@@ -322,7 +322,7 @@ namespace RevisionAnalyser
             // 
             this.uxNextRevisionMenu.Enabled = false;
             this.uxNextRevisionMenu.Name = "uxNextRevisionMenu";
-            this.uxNextRevisionMenu.ShortcutKeys = ((Keys)((Keys.LButton | Keys.RButton | Keys.MButton | Keys.Space | Keys.Control)));
+            this.uxNextRevisionMenu.ShortcutKeys = Keys.Control | Keys.Right;
             this.uxNextRevisionMenu.Size = new System.Drawing.Size(220, 22);
             this.uxNextRevisionMenu.Text = "&Next Revision";
             // 
@@ -335,7 +335,7 @@ namespace RevisionAnalyser
             // 
             this.uxExpandAllMenu.Enabled = false;
             this.uxExpandAllMenu.Name = "uxExpandAllMenu";
-            this.uxExpandAllMenu.ShortcutKeys = ((Keys)((Keys.Control | Keys.E)));
+            this.uxExpandAllMenu.ShortcutKeys = Keys.Control | Keys.E;
             this.uxExpandAllMenu.Size = new System.Drawing.Size(220, 22);
             this.uxExpandAllMenu.Text = "&Expand All";
             this.uxExpandAllMenu.Click += this.uxExpandAllMenu_Click;
@@ -344,7 +344,7 @@ namespace RevisionAnalyser
             // 
             this.uxCollapseAllMenu.Enabled = false;
             this.uxCollapseAllMenu.Name = "uxCollapseAllMenu";
-            this.uxCollapseAllMenu.ShortcutKeys = ((Keys)((Keys.Control | Keys.R)));
+            this.uxCollapseAllMenu.ShortcutKeys = Keys.Control | Keys.R;
             this.uxCollapseAllMenu.Size = new System.Drawing.Size(220, 22);
             this.uxCollapseAllMenu.Text = "&Collapse All";
             this.uxCollapseAllMenu.Click += this.uxCollapseAllMenu_Click;
@@ -360,7 +360,7 @@ namespace RevisionAnalyser
             // uxExpandLevel1Menu
             // 
             this.uxExpandLevel1Menu.Name = "uxExpandLevel1Menu";
-            this.uxExpandLevel1Menu.ShortcutKeys = ((Keys)((Keys.LButton | Keys.ShiftKey | Keys.Space | Keys.Control)));
+            this.uxExpandLevel1Menu.ShortcutKeys = Keys.Control | Keys.D1;
             this.uxExpandLevel1Menu.Size = new System.Drawing.Size(150, 22);
             this.uxExpandLevel1Menu.Tag = "1";
             this.uxExpandLevel1Menu.Text = "Level &1";
@@ -369,7 +369,7 @@ namespace RevisionAnalyser
             // uxExpandLevel2Menu
             // 
             this.uxExpandLevel2Menu.Name = "uxExpandLevel2Menu";
-            this.uxExpandLevel2Menu.ShortcutKeys = ((Keys)((Keys.RButton | Keys.ShiftKey | Keys.Space | Keys.Control)));
+            this.uxExpandLevel2Menu.ShortcutKeys = Keys.Control | Keys.D2;
             this.uxExpandLevel2Menu.Size = new System.Drawing.Size(150, 22);
             this.uxExpandLevel2Menu.Tag = "2";
             this.uxExpandLevel2Menu.Text = "Level &2";
@@ -378,7 +378,7 @@ namespace RevisionAnalyser
             // uxExpandLevel3Menu
             // 
             this.uxExpandLevel3Menu.Name = "uxExpandLevel3Menu";
-            this.uxExpandLevel3Menu.ShortcutKeys = ((Keys)((Keys.LButton | Keys.RButton | Keys.ShiftKey | Keys.Space | Keys.Control)));
+            this.uxExpandLevel3Menu.ShortcutKeys = Keys.Control | Keys.D3;
             this.uxExpandLevel3Menu.Size = new System.Drawing.Size(150, 22);
             this.uxExpandLevel3Menu.Tag = "3";
             this.uxExpandLevel3Menu.Text = "Level &3";
@@ -387,7 +387,7 @@ namespace RevisionAnalyser
             // uxExpandLevel4Menu
             // 
             this.uxExpandLevel4Menu.Name = "uxExpandLevel4Menu";
-            this.uxExpandLevel4Menu.ShortcutKeys = ((Keys)((Keys.MButton | Keys.ShiftKey | Keys.Space | Keys.Control)));
+            this.uxExpandLevel4Menu.ShortcutKeys = Keys.Control | Keys.D4;
             this.uxExpandLevel4Menu.Size = new System.Drawing.Size(150, 22);
             this.uxExpandLevel4Menu.Tag = "4";
             this.uxExpandLevel4Menu.Text = "Level &4";
@@ -396,7 +396,7 @@ namespace RevisionAnalyser
             // uxExpandLevel5Menu
             // 
             this.uxExpandLevel5Menu.Name = "uxExpandLevel5Menu";
-            this.uxExpandLevel5Menu.ShortcutKeys = ((Keys)((Keys.LButton | Keys.MButton | Keys.ShiftKey | Keys.Space | Keys.Control)));
+            this.uxExpandLevel5Menu.ShortcutKeys = Keys.Control | Keys.D5;
             this.uxExpandLevel5Menu.Size = new System.Drawing.Size(150, 22);
             this.uxExpandLevel5Menu.Tag = "5";
             this.uxExpandLevel5Menu.Text = "Level &5";
@@ -405,7 +405,7 @@ namespace RevisionAnalyser
             // uxExpandLevel6Menu
             // 
             this.uxExpandLevel6Menu.Name = "uxExpandLevel6Menu";
-            this.uxExpandLevel6Menu.ShortcutKeys = ((Keys)((Keys.RButton | Keys.MButton | Keys.ShiftKey | Keys.Space | Keys.Control)));
+            this.uxExpandLevel6Menu.ShortcutKeys = Keys.Control | Keys.D6;
             this.uxExpandLevel6Menu.Size = new System.Drawing.Size(150, 22);
             this.uxExpandLevel6Menu.Tag = "6";
             this.uxExpandLevel6Menu.Text = "Level &6";
@@ -414,7 +414,7 @@ namespace RevisionAnalyser
             // uxExpandLevel7Menu
             // 
             this.uxExpandLevel7Menu.Name = "uxExpandLevel7Menu";
-            this.uxExpandLevel7Menu.ShortcutKeys = ((Keys)((Keys.LButton | Keys.RButton | Keys.MButton | Keys.ShiftKey | Keys.Space | Keys.Control)));
+            this.uxExpandLevel7Menu.ShortcutKeys = Keys.Control | Keys.D7;
             this.uxExpandLevel7Menu.Size = new System.Drawing.Size(150, 22);
             this.uxExpandLevel7Menu.Tag = "7";
             this.uxExpandLevel7Menu.Text = "Level &7";
@@ -423,7 +423,7 @@ namespace RevisionAnalyser
             // uxExpandLevel8Menu
             // 
             this.uxExpandLevel8Menu.Name = "uxExpandLevel8Menu";
-            this.uxExpandLevel8Menu.ShortcutKeys = ((Keys)((Keys.Back | Keys.ShiftKey | Keys.Space | Keys.Control)));
+            this.uxExpandLevel8Menu.ShortcutKeys = Keys.Control | Keys.D8;
             this.uxExpandLevel8Menu.Size = new System.Drawing.Size(150, 22);
             this.uxExpandLevel8Menu.Tag = "8";
             this.uxExpandLevel8Menu.Text = "Level &8";
@@ -432,7 +432,7 @@ namespace RevisionAnalyser
             // uxExpandLevel9Menu
             // 
             this.uxExpandLevel9Menu.Name = "uxExpandLevel9Menu";
-            this.uxExpandLevel9Menu.ShortcutKeys = ((Keys)((Keys.LButton | Keys.Back | Keys.ShiftKey | Keys.Space | Keys.Control)));
+            this.uxExpandLevel9Menu.ShortcutKeys = Keys.Control | Keys.D9;
             this.uxExpandLevel9Menu.Size = new System.Drawing.Size(150, 22);
             this.uxExpandLevel9Menu.Tag = "9";
             this.uxExpandLevel9Menu.Text = "Level &9";
@@ -496,7 +496,7 @@ namespace RevisionAnalyser
             // 
             this.uxViewHelpMenu.Image = global::RevisionAnalyser.Properties.Resources.HelpIcon;
             this.uxViewHelpMenu.Name = "uxViewHelpMenu";
-            this.uxViewHelpMenu.ShortcutKeys = ((Keys)((Keys.Control | Keys.F1)));
+            this.uxViewHelpMenu.ShortcutKeys = Keys.Control | Keys.F1;
             this.uxViewHelpMenu.Size = new System.Drawing.Size(202, 22);
             this.uxViewHelpMenu.Text = "&View Help";
             this.uxViewHelpMenu.Click += this.uxViewHelpMenu_Click;
@@ -643,27 +643,22 @@ namespace RevisionAnalyser
             // registered but has no case is swallowed without any action.
             HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.N, HK_NEW);
             HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.O, HK_OPEN);
-            // The Keys flags add up to virtual-key codes. Space (0x20), LButton (0x01) and MButton
-            // (0x04) make 0x25, the Left arrow, so this is Ctrl+Left. Adding RButton (0x02) gives
-            // 0x27, the Right arrow.
-            HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.Space | Keys.LButton | Keys.MButton, HK_REV_PREV);
-            HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.Space | Keys.LButton | Keys.RButton | Keys.MButton, HK_REV_NEXT);
+            HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.Left, HK_REV_PREV);
+            HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.Right, HK_REV_NEXT);
             HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.R, HK_COLLAPSE_ALL);
             HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.E, HK_EXPAND_ALL);
 
-            // ShiftKey (0x10) plus Space (0x20) is 0x30, the '0' key. Each added flag gives the
-            // digit, so LButton makes Ctrl+1 and LButton plus Back (0x08) makes 0x39, Ctrl+9.
             // These combinations must stay equal to the ShortcutKeys of the matching Level menu
             // items.
-            HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.Space | Keys.ShiftKey | Keys.LButton, HK_REV_LVL1);
-            HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.Space | Keys.ShiftKey | Keys.RButton, HK_REV_LVL2);
-            HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.Space | Keys.ShiftKey | Keys.LButton | Keys.RButton, HK_REV_LVL3);
-            HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.Space | Keys.ShiftKey | Keys.MButton, HK_REV_LVL4);
-            HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.Space | Keys.ShiftKey | Keys.LButton | Keys.MButton, HK_REV_LVL5);
-            HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.Space | Keys.ShiftKey | Keys.RButton | Keys.MButton, HK_REV_LVL6);
-            HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.Space | Keys.ShiftKey | Keys.LButton | Keys.RButton | Keys.MButton, HK_REV_LVL7);
-            HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.Space | Keys.ShiftKey | Keys.Back, HK_REV_LVL8);
-            HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.Space | Keys.ShiftKey | Keys.LButton | Keys.Back, HK_REV_LVL9);
+            HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.D1, HK_REV_LVL1);
+            HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.D2, HK_REV_LVL2);
+            HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.D3, HK_REV_LVL3);
+            HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.D4, HK_REV_LVL4);
+            HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.D5, HK_REV_LVL5);
+            HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.D6, HK_REV_LVL6);
+            HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.D7, HK_REV_LVL7);
+            HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.D8, HK_REV_LVL8);
+            HotKeyRegister.RegisterHotKey(this, Keys.Control | Keys.D9, HK_REV_LVL9);
         }
 
 
