@@ -334,7 +334,7 @@ namespace RevisionAnalyser.Projects.RecoderProject
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Recoder Project Settings";
-            this.Load += new System.EventHandler(this.SvnDetailsForm_Load);
+            this.Load += new System.EventHandler(this.SettingsForm_Load);
             this.Resize += new System.EventHandler(this.SettingsForm_Resize);
             this.uxTabControl.ResumeLayout(false);
             this.uxTabSvn.ResumeLayout(false);
@@ -345,7 +345,7 @@ namespace RevisionAnalyser.Projects.RecoderProject
 
         #endregion
 
-        private void SvnDetailsForm_Load(object sender, EventArgs e)
+        private void SettingsForm_Load(object sender, EventArgs e)
         {
             uxUrlField.Text = _project.SvnUrl;
             uxUsernameField.Text = _project.SvnUsername;
