@@ -115,7 +115,7 @@ namespace RevisionAnalyser
             // 
             // SplashForm
             // 
-            this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(41)))), ((int)(((byte)(57)))), ((int)(((byte)(85)))));
+            this.BackColor = System.Drawing.Color.FromArgb(41, 57, 85);
             this.ClientSize = new System.Drawing.Size(400, 200);
             this.Controls.Add(this.uxTitleLabel);
             this.Controls.Add(this.uxStatusLabel);

@@ -565,7 +565,7 @@ namespace RevisionAnalyser.Projects.RecoderProject
             SelectPercentageForm selPerForm = new SelectPercentageForm(_percentage);
             if (selPerForm.ShowDialog() == DialogResult.OK)
             {
-                SelectPercentage((double)selPerForm.GetPercentage());
+                SelectPercentage(selPerForm.GetPercentage());
             }
         }
 
