@@ -36,13 +36,15 @@ namespace RevisionAnalyser.Controls
         #region Methods
 
         /// <summary>
-        /// Closes the form; invoked on the load form's own thread.
+        /// Disposes the form, which takes it off screen and ends its thread's message loop;
+        /// invoked on the load form's own thread. Close is not enough: Mono ignores it while a
+        /// modal form, such as the dialog that showed this one, is the active form.
         /// </summary>
         /// <param name="sender">Object that spawns this event</param>
         /// <param name="e">event arguments</param>
         public void KillMe(object sender, EventArgs e)
         {
-            Close();
+            Dispose();
         }
 
         #endregion
